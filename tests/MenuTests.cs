@@ -46,6 +46,15 @@ public class MenuTests : Play
         Assert.Equal(2, Regex.Matches(Said, "ads: hide banner").Count);
         Assert.Equal(2, Regex.Matches(Said, "ads: interstitial at menu").Count);
 
+        // The same steps when called rather than tapped.
+        Do("tap PlayBtn", "wait 1", "tap mode1", "wait 1");
+        Menu.instance.OnBackType();
+        Do("wait 1");
+        Assert.Equal(0, X("mode1"));
+        Menu.instance.OnBackSel();
+        Do("wait 1");
+        Assert.Equal(0, X("PlayBtn"));
+
         Do("tap MoreGame", "tap LeadGui", "tap FaceBook");
         Assert.Contains("more games: shown", Said);
         Assert.Contains("leaderboard: shown", Said);

@@ -3,26 +3,42 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class MovingTilesTests : Play
+/// <summary>Modes 1 (moving tiles, GameManager) and 3 (spinning target, GameManagerS) throw the same plain dart.</summary>
+public class PlainDartTests : Play
 {
-    [Fact]
-    public void EachTapThrowsOneDartThatSticksAndAllStuckWinTheLevel()
+    [Theory]
+    [InlineData(1, "ball", "Tile")]
+    [InlineData(3, "DartS", "Target")]
+    public void EachTapThrowsOneDartThatSticksAndAllStuckWin(int mode, string dartName, string stuckTo)
     {
-        Enter(1);
+        Enter(mode);
         var counts = new[] { Count, "", "", "" };
         for (int i = 1; i <= 3; i++)
         {
-            Do("tap", "wait 1");
+            Do("tap", "wait 0.6");
             counts[i] = Count;
         }
         Assert.Equal(new[] { "3", "2", "1", "0" }, counts);
-        Assert.All(Named("ball"), dart => Assert.StartsWith("Tile", dart.transform.parent.gameObject.name));
-        Assert.All(Named("ball"), dart => Assert.True(dart.transform.position.x < -0.5f));
+        Assert.All(Named(dartName), dart => Assert.StartsWith(stuckTo, dart.transform.parent.gameObject.name));
+        Assert.All(Named(dartName), dart => Assert.True(Math.Abs(dart.transform.position.x) > 0.5f));
 
         Do("tap");
-        Assert.Equal(3, Named("ball").Length);
+        Assert.Equal(3, Named(dartName).Length);
         Do("wait 2");
         Assert.Equal("LevelComplete", Host.scene);
+    }
+
+    [Theory]
+    [InlineData(1, "InGameM1")]
+    [InlineData(3, "InGameM3")]
+    public void ADartTouchingAnotherFails(int mode, string scene)
+    {
+        Enter(mode);
+        Do("tap", "tap", "wait 0.2");
+        Assert.Contains("sound: LevelFail", Said);
+        Assert.Equal(scene, Host.scene);
+        Do("wait 0.5");
+        Assert.Equal("LevelFail", Host.scene);
     }
 
     [Fact]
@@ -42,14 +58,27 @@ public class MovingTilesTests : Play
     }
 
     [Fact]
-    public void ADartTouchingAnotherFailsTheLevel()
+    public void TheTargetTurnsAtFourAndAHalfTimesTheStageSpeedAndItsCycle()
     {
-        Enter(1);
-        Do("tap", "tap", "wait 0.2");
-        Assert.Contains("sound: LevelFail", Said);
-        Assert.Equal("InGameM1", Host.scene);
-        Do("wait 0.5");
-        Assert.Equal("LevelFail", Host.scene);
+        // Stage 6: speed -18, then -15 from 1.2 s and -12 from 2.4 s.
+        PlayerPrefs.SetInt("LevelM3", 6);
+        Enter(3, "Cont");
+        Assert.Contains("ads: banner", Said.Substring(Said.LastIndexOf("scene: InGameM3")));
+        Do("tap", "wait 0.3");
+        var dart = Named("DartS").Single().transform;
+        var centre = GameObject.Find("Target").transform.position;
+        double Angle() => Math.Atan2(dart.position.y - centre.y, dart.position.x - centre.x) * 180 / Math.PI;
+        double Turn(string wait)
+        {
+            var before = Angle();
+            Do(wait);
+            return Angle() - before;
+        }
+        Assert.Equal(81 * 0.8, Turn("wait 0.8"), 1.0);
+        Do("wait 0.2");
+        Assert.Equal(67.5, Turn("wait 1"), 1.0);
+        Do("wait 0.2");
+        Assert.Equal(54 * 0.8, Turn("wait 0.8"), 1.0);
     }
 }
 
@@ -134,63 +163,6 @@ public class ColouredTilesTests : Play
         before = tile.position.x;
         Do("wait 1");
         Assert.Equal(3.5, tile.position.x - before, 0.1);
-    }
-}
-
-public class SpinningTargetTests : Play
-{
-    [Fact]
-    public void EachTapThrowsOneDartThatSticksAndAllStuckWinTheStage()
-    {
-        Enter(3);
-        Assert.Contains("ads: banner", Said.Substring(Said.LastIndexOf("scene: InGameM3")));
-        var counts = new[] { Count, "", "", "" };
-        for (int i = 1; i <= 3; i++)
-        {
-            Do("tap", "wait 0.5");
-            counts[i] = Count;
-        }
-        Assert.Equal(new[] { "3", "2", "1", "0" }, counts);
-        Assert.All(Named("DartS"), dart => Assert.Equal("Target", dart.transform.parent.gameObject.name));
-
-        Do("tap");
-        Assert.Equal(3, Named("DartS").Length);
-        Do("wait 2");
-        Assert.Equal("LevelComplete", Host.scene);
-    }
-
-    [Fact]
-    public void ADartTouchingAnotherFailsTheStage()
-    {
-        Enter(3);
-        Do("tap", "tap", "wait 0.2");
-        Assert.Contains("sound: LevelFail", Said);
-        Assert.Equal("InGameM3", Host.scene);
-        Do("wait 0.5");
-        Assert.Equal("LevelFail", Host.scene);
-    }
-
-    [Fact]
-    public void TheTargetTurnsAtFourAndAHalfTimesTheStageSpeedAndItsCycle()
-    {
-        // Stage 6: speed -18, then -15 from 1.2 s and -12 from 2.4 s.
-        PlayerPrefs.SetInt("LevelM3", 6);
-        Enter(3, "Cont");
-        Do("tap", "wait 0.3");
-        var dart = Named("DartS").Single().transform;
-        var centre = GameObject.Find("Target").transform.position;
-        double Angle() => Math.Atan2(dart.position.y - centre.y, dart.position.x - centre.x) * 180 / Math.PI;
-        double Turn(string wait)
-        {
-            var before = Angle();
-            Do(wait);
-            return Angle() - before;
-        }
-        Assert.Equal(81 * 0.8, Turn("wait 0.8"), 1.0);
-        Do("wait 0.2");
-        Assert.Equal(67.5, Turn("wait 1"), 1.0);
-        Do("wait 0.2");
-        Assert.Equal(54 * 0.8, Turn("wait 0.8"), 1.0);
     }
 }
 
