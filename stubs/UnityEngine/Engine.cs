@@ -30,7 +30,8 @@ namespace UnityEngine
         /// <summary>A fresh engine: no objects, timers, saved prefs, resources or scene to load.</summary>
         public static void Reset()
         {
-            objects.Clear();
+            foreach (var o in objects.ToList())
+                o.Kill();
             doomed.Clear();
             timers.Clear();
             touching.Clear();

@@ -28,7 +28,7 @@ namespace UnityEngine
                         if (f.GetValue(c) is Object v && copies.TryGetValue(v, out var to))
                             f.SetValue(c, to);
                 if (c is Renderer r)
-                    r.materials = r.materials.Select(m => new Material { name = m.name, color = m.color }).ToArray();
+                    r.materials = r.materials.Select(m => new Material { color = m.color }).ToArray();
             }
             foreach (var b in copies.Values.OfType<MonoBehaviour>())
                 b.Call("Awake");
@@ -121,7 +121,6 @@ namespace UnityEngine
     {
         public GameObject gameObject;
         public Transform transform => gameObject.transform;
-        public string tag => gameObject.tag;
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
 
