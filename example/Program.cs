@@ -10,6 +10,7 @@ public static class Host
 {
     /// <summary>The scene last loaded.</summary>
     public static string scene;
+    static bool loaded;
     static GUITexture homeGui;
     static readonly Color white = new Color(1, 1, 1), red = new Color(1, 0, 0), blue = new Color(0, 0, 1);
 
@@ -90,10 +91,10 @@ public static class Host
     /// <summary>A frame; one that loads a scene is followed by the frame that starts it.</summary>
     static void Frame()
     {
-        var before = scene;
+        loaded = false;
         Engine.Frame();
         Input.mouseDown = false;
-        if (scene != before)
+        if (loaded)
             Engine.Frame();
     }
 
@@ -102,6 +103,7 @@ public static class Host
     static void Load(string name)
     {
         scene = name;
+        loaded = true;
         Console.WriteLine("scene: " + name);
         var camera = new GameObject("Main Camera") { tag = "MainCamera" };
         camera.AddComponent<Camera>();
