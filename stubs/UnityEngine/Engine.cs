@@ -50,7 +50,9 @@ namespace UnityEngine
         public static void Frame()
         {
             time += Time.deltaTime;
-            for (var fresh = Running().Where(b => !b.started).ToList(); fresh.Count > 0; fresh = Running().Where(b => !b.started).ToList())
+            // Objects that a Start activates start in the same frame.
+            List<MonoBehaviour> fresh;
+            while ((fresh = Running().Where(b => !b.started).ToList()).Count > 0)
                 foreach (var b in fresh)
                 {
                     b.started = true;
