@@ -102,7 +102,7 @@ namespace UnityEngine
     /// <summary>Orthographic, looking along +z.</summary>
     public class Camera : Behaviour
     {
-        public float orthographicSize = 8;
+        const float orthographicSize = 8;
 
         public static Camera main => Engine.Active.Where(o => o.tag == "MainCamera").Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null);
 

@@ -91,24 +91,19 @@ namespace UnityEngine
                 for (int j = i + 1; j < all.Count; j++)
                 {
                     Collider a = all[i], b = all[j];
-                    if (a.gameObject == b.gameObject || !a.Overlaps(b) || !now.Add((a, b)) || touching.Contains((a, b)))
+                    if (a.gameObject == b.gameObject || !a.Overlaps(b))
                         continue;
-                    if (Moving(a) || Moving(b))
+                    now.Add((a, b));
+                    if (!touching.Contains((a, b)) && (Moving(a) || Moving(b)))
                     {
-                        Tell(a.gameObject, b.gameObject);
-                        Tell(b.gameObject, a.gameObject);
+                        a.gameObject.Send("OnCollisionEnter", new Collision { gameObject = b.gameObject });
+                        b.gameObject.Send("OnCollisionEnter", new Collision { gameObject = a.gameObject });
                     }
                 }
             touching = now;
         }
 
         static bool Moving(Collider c) => c.GetComponent<Rigidbody>() is Rigidbody r && !r.isKinematic;
-
-        static void Tell(GameObject to, GameObject other)
-        {
-            foreach (var b in to.components.OfType<MonoBehaviour>().ToList())
-                b.Call("OnCollisionEnter", new Collision { gameObject = other });
-        }
     }
 
     public static class Input

@@ -95,10 +95,12 @@ namespace UnityEngine
         public void SetActive(bool value) => activeSelf = value;
 
         /// <summary>Calls the method of that name, whatever its access, on each MonoBehaviour.</summary>
-        public void SendMessage(string methodName)
+        public void SendMessage(string methodName) => Send(methodName);
+
+        internal void Send(string methodName, params object[] args)
         {
             foreach (var b in components.OfType<MonoBehaviour>().ToList())
-                b.Call(methodName);
+                b.Call(methodName, args);
         }
 
         public static GameObject Find(string name) => Engine.Active.FirstOrDefault(o => o.name == name);
