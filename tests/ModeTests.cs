@@ -58,6 +58,23 @@ public class PlainDartTests : Play
     }
 
     [Fact]
+    public void ADartUnderAGapWaitsForTheNextTile()
+    {
+        // Stage 17 wraps at 7: six 2-unit tiles leave a 2-unit gap.
+        PlayerPrefs.SetInt("LevelM1", 17);
+        Enter(1, "Cont");
+        var tiles = Engine.Active.Where(o => o.name.StartsWith("Tile")).ToArray();
+        for (int i = 0; i < 600 && tiles.Any(t => Math.Abs(t.transform.position.x) < 1.5f); i++)
+            Do("wait 0.017");
+        Do("tap", "wait 0.3");
+        var dart = Named("ball").Single().transform;
+        Assert.Null(dart.parent);
+        for (int i = 0; i < 300 && dart.parent == null; i++)
+            Do("wait 0.017");
+        Assert.InRange(dart.parent.position.x - dart.position.x, -1f, 1f);
+    }
+
+    [Fact]
     public void TheTargetTurnsAtFourAndAHalfTimesTheStageSpeedAndItsCycle()
     {
         // Stage 6: speed -18, then -15 from 1.2 s and -12 from 2.4 s.

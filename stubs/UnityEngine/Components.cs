@@ -93,7 +93,7 @@ namespace UnityEngine
             hit = new RaycastHit
             {
                 collider = Engine.Colliders().Select(c => (c, t: c.Hit(ray.origin, d)))
-                    .Where(h => h.t <= maxDistance).OrderBy(h => h.t).FirstOrDefault().c
+                    .Where(h => h.t <= maxDistance && h.t < float.PositiveInfinity).OrderBy(h => h.t).FirstOrDefault().c
             };
             return hit.collider != null;
         }
