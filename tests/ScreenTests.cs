@@ -49,12 +49,17 @@ public class ScreenTests : Play
     }
 
     [Theory]
-    [InlineData(3, "LevelM3", 40)]
+    [InlineData(3, "LevelM3", 41)]
     [InlineData(1, "LevelM1", 30)]
-    public void AtTheLastLevelTheWinScreenKeepsItAndHidesPlay(int mode, string key, int last)
+    public void TheLastLevelIsReachedThenTheWinScreenKeepsItAndHidesPlay(int mode, string key, int last)
     {
         PlayerPrefs.SetInt("mode", mode);
-        PlayerPrefs.SetInt(key, last);
+        PlayerPrefs.SetInt(key, last - 1);
+        Application.LoadLevel("LevelComplete");
+        Do("wait 0.1");
+        Assert.Equal(last.ToString(), LevelText);
+        Assert.NotNull(GameObject.Find("PlayBtn"));
+
         Application.LoadLevel("LevelComplete");
         Do("wait 0.1");
         Assert.Equal(last.ToString(), LevelText);

@@ -119,7 +119,7 @@ public class LevelComplete : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Mode 1 and 2 stop at level 30, mode 3 at 40. At the cap the stored level stays and the play
+	/// Mode 1 and 2 stop at level 30, mode 3 at 41. At the cap the stored level stays and the play
 	/// button and frame are hidden, so the player can only leave. An unset or unknown mode changes
 	/// nothing and leaves the text as it was.
 	/// </summary>
@@ -155,7 +155,7 @@ public class LevelComplete : MonoBehaviour {
 			}
 			break;
 		case 3:
-			if(PlayerPrefs.GetInt("LevelM3")<40)
+			if(PlayerPrefs.GetInt("LevelM3")<41)
 			{
 				PlayerPrefs.SetInt("LevelM3",PlayerPrefs.GetInt("LevelM3")+1);
 				SetLevelText(PlayerPrefs.GetInt("LevelM3"));
