@@ -459,7 +459,7 @@ public class GameManagerS : MonoBehaviour
     }
 
     /// <summary>
-    /// Changes sign on almost every step, over 12 s, and ends on -15. That is not the starting
+    /// Changes sign on almost every step, over 12.5 s, and ends on -15. That is not the starting
     /// value for stage 34 (16) or stages 35, 37, 39, 41 (-14 or -12), so the first pass differs
     /// from the rest.
     /// </summary>
