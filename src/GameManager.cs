@@ -417,7 +417,7 @@ public class GameManager : MonoBehaviour {
 		if (Input.GetMouseButtonDown (0)) {
 			// The count reaches 0 and stops, so taps beyond the level's darts do nothing.
 			if (currentDartNo != 0) {
-				GameObject gameObj = Instantiate (Resources.Load ("ball")) as GameObject;
+				Instantiate (Resources.Load ("ball"));
 				currentDartNo--;
 				currentDartText.text = currentDartNo + "";
 			}

@@ -552,7 +552,7 @@ public class GameManagerS : MonoBehaviour
         // so the DartS prefab must set itself up.
         if (Input.GetMouseButtonDown(0) && currentDartNo != 0)
         {
-            GameObject dart = Instantiate(Resources.Load("DartS")) as GameObject;
+            Instantiate(Resources.Load("DartS"));
             currentDartNo--;
             currentDartText.text = "" + currentDartNo;
         }
