@@ -108,8 +108,8 @@ public class GameData : MonoBehaviour {
 		return PlayerPrefs.GetInt ("TotalScore");
 	}
 
-	public static void SetTotalScore(int bestScore){
-		PlayerPrefs.SetInt ("TotalScore",bestScore);
+	public static void SetTotalScore(int totalScore){
+		PlayerPrefs.SetInt ("TotalScore",totalScore);
 	}
 
 	public static int GetLevelStar(int levelNo){

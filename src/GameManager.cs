@@ -423,9 +423,9 @@ public class GameManager : MonoBehaviour {
 			}
 		}
 	}
-	void GuiTextureSizer(GUITexture guitextureName, float textureWidth, float textureHeight){
+	void GuiTextureSizer(GUITexture guiTexture, float textureWidth, float textureHeight){
 		// Scales a size drawn for an 800x1280 layout, e.g. 128x107 on a 1080x1920 screen gives
 		// 172.8x160.5.
-		guitextureName.pixelInset = new Rect (0f, 0f, Screen.width * (textureWidth / buildTexPageWidth),  Screen.height * ( textureHeight / buildTexPageHeight)); 
+		guiTexture.pixelInset = new Rect (0f, 0f, Screen.width * (textureWidth / buildTexPageWidth),  Screen.height * ( textureHeight / buildTexPageHeight)); 
 	}
 }

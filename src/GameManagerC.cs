@@ -563,8 +563,8 @@ public class GameManagerC : MonoBehaviour
     /// Scales a size given for an 800x1280 layout to the current screen. For example, 128x107 on a
     /// 1080x1920 screen gives 172.8x160.5 px, anchored at the inset origin.
     /// </summary>
-    void GuiTextureSizer(GUITexture guitextureName, float textureWidth, float textureHeight)
+    void GuiTextureSizer(GUITexture guiTexture, float textureWidth, float textureHeight)
     {
-        guitextureName.pixelInset = new Rect(0f, 0f, (Screen.width * (textureWidth / buildTexPageWidth)), (Screen.height * (textureHeight / buildTexPageHeight)));
+        guiTexture.pixelInset = new Rect(0f, 0f, (Screen.width * (textureWidth / buildTexPageWidth)), (Screen.height * (textureHeight / buildTexPageHeight)));
     }
 }
